@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum FB_Gender {
+	Male = 1,
+	Female = 2
+}

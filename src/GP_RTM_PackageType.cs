@@ -1,0 +1,10 @@
+using UnityEngine;
+
+//--------------------------------------
+//  ENUM
+//--------------------------------------
+
+public enum GP_RTM_PackageType : int {
+	RELIABLE = 0,
+	UNRELIABLE
+}

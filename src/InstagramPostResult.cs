@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum InstagramPostResult {
+	RESULT_OK,
+	NO_APPLICATION_INSTALLED,
+	USER_CANCELLED,
+	SYSTEM_VERSION_ERROR,
+	INTERNAL_EXCEPTION
+}
