@@ -147,8 +147,8 @@ public class GamePlayGUI : MonoBehaviour {
 			gameOverScreenPrefab.SetActive(true);
 	}
 	/// <summary>
-	/// Toggles pause by time scale. It only acts at exactly 0 or 1, so once the speed-up has set
-	/// 1.1 or higher, pressing this does nothing.
+	/// Toggles pause by time scale: 0 resumes at 1, any running scale pauses, also after the
+	/// speed-up has set 1.1 or higher.
 	/// </summary>
 	public void PauseGame(){
 		
@@ -163,7 +163,7 @@ public class GamePlayGUI : MonoBehaviour {
 			Time.timeScale=1;
 			
 		}
-		else if(Time.timeScale==1){
+		else{
 			if(PlayerPrefs.GetInt("ShowAds", 1)==1){
 				GameObject.Find("_Controller").GetComponent<AndroidGoogleAdsExample>().ShowInterstitialAd();
 				GameObject.Find("_Controller").GetComponent<AndroidGoogleAdsExample>().LoadInterstitialAd();

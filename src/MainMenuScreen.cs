@@ -113,6 +113,7 @@ public class MainMenuScreen : MonoBehaviour {
         // Sign-in fires after 2 s and ChartboostCall after 3 s. The menu canvas stays hidden
         // behind the loading screen until ChartboostCall runs.
         StartCoroutine("LoginGooglePlayGames");
+        StartCoroutine("SnowBallAnimation1st");
         Invoke("ChartboostCall", 3);
     }
 

@@ -42,6 +42,15 @@ public class PlatformManager : MonoBehaviour{
 	}
 	
 	
+	void Update(){
+		// A platform whose far end is behind the camera has been passed.
+		foreach(GameObject temp in platformArrayList){
+			if(temp.transform.FindChild("Spwan Point").position.z < Camera.main.transform.position.z){
+				RePosition(temp.transform);
+			}
+		}
+	}
+
 	/// <summary>
 	/// Recycles a passed platform to the front of the chain, then fills it with a new block and
 	/// maybe a power-up.

@@ -106,7 +106,7 @@ public class SwipeControl : MonoBehaviour{
 				Swiped(SwipeDirection.Left);
 			}
 			//We did a swipe for [45,135]
-			else if(angle >=67.5f && angle < 135){
+			else if(angle >=45 && angle < 135){
 				Swiped(SwipeDirection.Down);
 			}
 			//We did a swipe for [135,225]
