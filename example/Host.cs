@@ -102,10 +102,17 @@ public static class Host {
             $"lane {player.currentLane}, position {player.transform.position}, powers: {string.Join(" ", powers.DefaultIfEmpty("none"))}");
         if (Game.gameState == Game.GameState.GameOver)
             text.AppendLine($"saved: coin high score {PlayerPrefs.GetInt("Highscore")}, total coins {PlayerPrefs.GetInt("TotalCoins")}, best score {Game.bestScore}");
-        var ahead = GameManager.instance.lanePositions.Select((x, lane) => Engine.Objects
-            .Where(o => o.activeInHierarchy && o.tag != "Untagged" && o.GetComponent<Collider>() != null && o.transform.position.z > z
-                && Math.Abs(o.transform.position.x - x) < 1 && o.transform.Root() != player.transform)
-            .OrderBy(o => o.transform.position.z).Select(o => $"{o.tag} at z {o.transform.position.z:0}").FirstOrDefault() ?? "clear").ToArray();
+        // In each lane the next three things ahead; a row of coins shows as its first coin.
+        var ahead = GameManager.instance.lanePositions.Select(x => {
+            string last = null;
+            var next = Engine.Objects
+                .Where(o => o.activeInHierarchy && o.tag != "Untagged" && o.GetComponent<Collider>() != null && o.transform.position.z > z
+                    && Math.Abs(o.transform.position.x - x) < 1 && o.transform.Root() != player.transform)
+                .OrderBy(o => o.transform.position.z)
+                .Where(o => { bool row = o.tag == "Coin" && last == "Coin"; last = o.tag; return !row; })
+                .Take(3).Select(o => $"{o.tag} at z {o.transform.position.z:0}");
+            return string.Join(", ", next.DefaultIfEmpty("clear"));
+        }).ToArray();
         text.AppendLine($"ahead: left {ahead[0]} | center {ahead[1]} | right {ahead[2]}");
     }
 

@@ -157,9 +157,9 @@ public static class Scenes {
 
         const ItemType o = ItemType.None, T = ItemType.Train, S = ItemType.SlantTrain, B = ItemType.Barigade;
         Make("Blocks").With<BlockManager>().blocks = new[] {
-            Block(new[] { T, o, B }, new[] { o, B, o }, new[] { B, T, o }),
-            Block(new[] { o, T, o }, new[] { T, o, S }, new[] { o, B, T }),
-            Block(new[] { B, o, T }, new[] { o, S, B }, new[] { T, o, o }),
+            Block(new[] { T, o, o }, new[] { o, B, o }, new[] { o, o, T }),
+            Block(new[] { o, B, o }, new[] { T, o, S }, new[] { o, o, B }),
+            Block(new[] { B, o, T }, new[] { o, T, o }, new[] { o, B, o }),
         };
         Make("Power Ups").With<PowerUpGenerator>().powerUps = new[] { PowerUp("Magnet Power", "MagnetPower"), PowerUp("Jetpack Power", "JatPackPower") };
         Make("Upper Coins").With<UpperCoinsScript>();

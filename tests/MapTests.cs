@@ -56,12 +56,12 @@ public class MapTests {
     [Fact]
     public void TapStartsARunThatScoresItsDistanceAndSpeedsUp() {
         Open(1);
+        Layout(Free, Free, Free);
         Do("wait 0.5");
         Assert.True(Shown("Tap To Start"));
         Do("tap");
         Assert.Equal(Game.GameState.Playing, Game.gameState);
         Assert.True(Shown("Score") && !Shown("Tap To Start"));
-        BlockManager.instance.blocks[0].GetComponent<BlockScript>().centerLaneItem = new ItemType[3];
         Do("wait 0.5");
         Assert.InRange(Runner.z, 24, 27);
         Assert.Equal((int)(Runner.z - 2), GamePlayGUI.instance.score);
@@ -84,6 +84,8 @@ public class MapTests {
         int placed = 3 * Engine.Objects.Count(g => g.name == "Block(Clone)");
         Assert.True(Pools.redTrainPool.objectArrayList.Count + Pools.greenTrainPool.objectArrayList.Count < placed);
         Assert.DoesNotContain(Engine.Objects, g => g.activeSelf && g.CompareTag("Train") && g.transform.position.z < Runner.z - 150);
+        foreach (var block in Engine.Objects.Where(g => g.name == "Block(Clone)" && g.transform.position.z > Runner.z))
+            Assert.Equal("Train", At(-8, block.transform.position.z + 10).tag);
     }
 
     [Fact]

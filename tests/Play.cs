@@ -21,11 +21,16 @@ static class Play {
     /// <summary>A map whose every block has this layout, run started.</summary>
     public static void Map(ItemType[] left, ItemType[] center, ItemType[] right, params string[] prefs) {
         Open(1, prefs);
+        Layout(left, center, right);
+        Do("tap");
+    }
+
+    /// <summary>Gives every block of the map just loaded this layout.</summary>
+    public static void Layout(ItemType[] left, ItemType[] center, ItemType[] right) {
         var block = BlockManager.instance.blocks[0];
         var layout = block.GetComponent<BlockScript>();
         (layout.leftLaneItem, layout.centerLaneItem, layout.rightLaneItem) = (left, center, right);
         BlockManager.instance.blocks = new[] { block };
-        Do("tap");
     }
 
     public static readonly ItemType[] Free = new ItemType[3];
