@@ -74,7 +74,7 @@ public static class Host {
         if (Application.loadedLevel == 0)
             text.AppendLine("shown: " + string.Join(", ", Engine.Objects.Where(o => o.activeInHierarchy && o.GetComponent<Renderer>() != null).Select(o => o.name)));
         else
-            Run(text);
+            MapStatus(text);
         var canvas = GameObject.Find("Canvas");
         if (canvas != null) Panel(canvas, "", text);
         return text.ToString();
@@ -94,7 +94,7 @@ public static class Host {
         foreach (var child in inner) Panel(child, indent + "  ", text);
     }
 
-    static void Run(StringBuilder text) {
+    static void MapStatus(StringBuilder text) {
         var player = PlayerScript.instance;
         var z = player.transform.position.z;
         var powers = new[] { PlayerPowerManager.instance.isMagnetEnabled ? "magnet" : null, PlayerPowerManager.instance.isJetpackEnabled ? "jetpack" : null }.Where(p => p != null);
