@@ -65,21 +65,19 @@ public static class Scenes {
         Btn(menu.mainMenuPanel, menu.More);
         Btn(menu.mainMenuPanel, menu.Rate);
 
-        var chars = menu.charSelectPanel = Make("Character Select Panel", canvas, false);
+        var chars = menu.charSelectPanel = Panel(canvas, "Character Select Panel", menu.PreviousCharacter, menu.NextCharacter,
+            menu.SelectLevelButton, menu.UnlockCharacterPanel, menu.BackButtonCharacterSelect);
         menu.characterLockedSprite = Make("Character Locked", chars, false);
-        Btn(chars, menu.PreviousCharacter);
-        Btn(chars, menu.NextCharacter);
-        menu.selectLevelButton = Btn(chars, menu.SelectLevelButton).GetComponent<Button>();
-        menu.unlockCharacterButton = Btn(chars, menu.UnlockCharacterPanel, false);
-        Btn(chars, menu.BackButtonCharacterSelect);
+        menu.selectLevelButton = Child(chars, nameof(menu.SelectLevelButton)).GetComponent<Button>();
+        menu.unlockCharacterButton = Child(chars, nameof(menu.UnlockCharacterPanel));
+        menu.unlockCharacterButton.SetActive(false);
 
-        var maps = menu.mapSelectPanel = Make("Map Select Panel", canvas, false);
+        var maps = menu.mapSelectPanel = Panel(canvas, "Map Select Panel", menu.PreviousMap, menu.NextMap,
+            menu.StartButton, menu.UnlockMapPanel, menu.BackButtonMapSelect);
         menu.mapLockedSprite = Make("Map Locked", maps, false);
-        Btn(maps, menu.PreviousMap);
-        Btn(maps, menu.NextMap);
-        menu.startButton = Btn(maps, menu.StartButton).GetComponent<Button>();
-        menu.unlockMapButton = Btn(maps, menu.UnlockMapPanel, false);
-        Btn(maps, menu.BackButtonMapSelect);
+        menu.startButton = Child(maps, nameof(menu.StartButton)).GetComponent<Button>();
+        menu.unlockMapButton = Child(maps, nameof(menu.UnlockMapPanel));
+        menu.unlockMapButton.SetActive(false);
 
         menu.unlockCharacterPanel = Panel(canvas, "Unlock Character Panel", menu.UnlockCharacter, menu.UnlockCharacterPanelBack);
         menu.unlockMapPanel = Panel(canvas, "Unlock Map Panel", menu.UnlockMap, menu.UnlockMapPanelBack);
@@ -96,6 +94,8 @@ public static class Scenes {
         foreach (var click in buttons) Btn(panel, click);
         return panel;
     }
+
+    static GameObject Child(GameObject panel, string name) => panel.transform.FindChild(name).gameObject;
 
     static void Map() {
         var gm = Make("GameManager").With<GameManager>();
