@@ -190,13 +190,14 @@ public static class Scenes {
         return Engine.Prefab(coin);
     }
 
-    // An obstacle plays its animation once passed, and its disposer hands it back to the pool a
-    // second later. A train's sides send a runner who steers into it back to the lane they left.
+    // An obstacle plays its animation once passed (a train's by Animator, a barricade's by a legacy
+    // Animation), and its disposer hands it back to the pool a second later. A train's sides send a
+    // runner who steers into it back to the lane they left.
     static GameObject Obstacle(string name, string tag, Vector3 size) {
         var obstacle = Make(name, tag: tag);
         Box(obstacle, size, size.y / 2);
         var mesh = Art("Mesh", obstacle);
-        mesh.With<Animator>();
+        if (tag == "Train") mesh.With<Animator>(); else mesh.With<Animation>();
         obstacle.With<PlayObstacleAnimation>(a => { a.obstacleObject = mesh; a.stateName = "Passed"; });
         Make("Disposer", obstacle).With<DestroyObstacleWithAnimation>(d => { d.obstacleObject = mesh; d.stateName = "Passed"; });
         if (tag == "Train")

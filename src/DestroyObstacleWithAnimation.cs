@@ -10,7 +10,10 @@ public class DestroyObstacleWithAnimation : MonoBehaviour {
 
     void OnEnable() {
         // Polls once a second, starting a second after enable. Re-enabling a pooled obstacle
-        // restarts the check.
+        // restarts the check, and a reversed animator runs forwards again.
+        if (animator) {
+            animator.speed = 1.0f;
+        }
         InvokeRepeating("CheckForCameraPosition", 1.0f, 1.0f);
     }
 
@@ -40,6 +43,7 @@ public class DestroyObstacleWithAnimation : MonoBehaviour {
             animator.Play(stateName);
         } else if (animation) {
             animation[stateName].speed = -1.0f;
+            animation[stateName].time = animation[stateName].length;
             animation.Play(stateName);
         }
     }

@@ -41,6 +41,7 @@ public class ObjectPooling : MonoBehaviour {
 		//If all objects are active in hierarchy, instantiate a new one
 		go = (GameObject)Instantiate(objectToPool, Vector3.zero, Quaternion.identity);
 		go.transform.parent = transform;
+		go.SetActive(false);
 		
 		//Add the instantiated object to list
 		objectArrayList.Add(go);

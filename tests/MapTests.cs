@@ -73,7 +73,7 @@ public class MapTests {
     }
 
     [Fact]
-    public void TheTrackIsEndlessAndPassedObstaclesGoBackToTheirPools() {
+    public void TheTrackIsEndlessAndPassedObstaclesReverseTheirAnimationAndGoBackToTheirPools() {
         Map(new[] { T, T, T }, Free, new[] { B, B, B });
         Do("wait 10");
         Assert.Equal(Game.GameState.Playing, Game.gameState);
@@ -86,6 +86,14 @@ public class MapTests {
         Assert.DoesNotContain(Engine.Objects, g => g.activeSelf && g.CompareTag("Train") && g.transform.position.z < Runner.z - 150);
         foreach (var block in Engine.Objects.Where(g => g.name == "Block(Clone)" && g.transform.position.z > Runner.z))
             Assert.Equal("Train", At(-8, block.transform.position.z + 10).tag);
+        var meshes = Engine.Objects.Where(g => g.name == "Mesh").ToArray();
+        var reused = meshes.Select(m => m.GetComponent<Animator>())
+            .Where(a => a != null && a.gameObject.activeInHierarchy && a.transform.position.z > Camera.main.transform.position.z).ToArray();
+        Assert.NotEmpty(reused);
+        Assert.All(reused, a => Assert.Equal(1, a.speed));
+        var reversed = meshes.Select(m => m.GetComponent<Animation>()?["Passed"]).Where(s => s?.speed == -1).ToArray();
+        Assert.NotEmpty(reversed);
+        Assert.All(reversed, s => Assert.Equal(s.length, s.time));
     }
 
     [Fact]

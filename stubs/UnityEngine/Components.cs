@@ -48,8 +48,11 @@ namespace UnityEngine {
         public void Play(string stateName) => state = stateName;
     }
 
+    /// <summary>Every clip is a blank placeholder of 1 s.</summary>
     public class AnimationState {
         public float speed = 1;
+        public float time;
+        public float length => 1;
     }
 
     /// <summary>The clip played last counts as playing.</summary>
